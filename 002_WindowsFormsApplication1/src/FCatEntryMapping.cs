@@ -3,21 +3,6 @@ using System.Collections.Generic;
 
 namespace WindowsFormsApplication1
 {
-    public class FCatEntryEventArgs : EventArgs
-    {
-        private readonly FCatEntry fcatEntry;
-
-        public FCatEntryEventArgs(FCatEntry fcatEntry)
-        {
-            this.fcatEntry = fcatEntry;
-        }
-
-        public FCatEntry FCatEntry
-        {
-            get { return fcatEntry; }
-        }
-    }
-
     /// <summary>
     /// Carries the value before and after a rename alongside the entry.
     /// </summary>
@@ -136,24 +121,23 @@ namespace WindowsFormsApplication1
         public event EventHandler<FCatEntryEventArgs> FCatEntryRemoved;
 
         public event EventHandler<FCatEntryChangedEventArgs> AliasChanged;
-        internal void OnAliasChanged(FCatEntry fcatEntry)
+        internal void OnAliasChanged(FCatEntry fcatEntry, string oldAlias)
         {
             EventHandler<FCatEntryChangedEventArgs> handler = AliasChanged;
             if (handler != null)
             {
-                // Old and new values here are fixed placeholders, so handlers must read the
-                // current value from the entry itself.
-                handler(this, new FCatEntryChangedEventArgs(fcatEntry, "todo", "todo"));
+                // The caller passes the value before the change; the new one is the entry's own.
+                handler(this, new FCatEntryChangedEventArgs(fcatEntry, oldAlias, fcatEntry.Alias));
             }
         }
 
         public event EventHandler<FCatEntryChangedEventArgs> PathChanged;
-        internal void OnPathChanged(FCatEntry fcatEntry)
+        internal void OnPathChanged(FCatEntry fcatEntry, string oldPath)
         {
             EventHandler<FCatEntryChangedEventArgs> handler = PathChanged;
             if (handler != null)
             {
-                handler(this, new FCatEntryChangedEventArgs(fcatEntry, "todo", "todo"));
+                handler(this, new FCatEntryChangedEventArgs(fcatEntry, oldPath, fcatEntry.Path));
             }
         }
        

@@ -51,6 +51,7 @@ namespace WindowsFormsApplication1
             this.cbDeviceFCat.Name = "cbDeviceFCat";
             this.cbDeviceFCat.Size = new System.Drawing.Size(240, 21);
             this.cbDeviceFCat.TabIndex = 10;
+            this.cbDeviceFCat.SelectedIndexChanged += new System.EventHandler(this.cbDeviceFCat_SelectedIndexChanged);
             // 
             // cbINICFCat
             // 
@@ -60,6 +61,7 @@ namespace WindowsFormsApplication1
             this.cbINICFCat.Name = "cbINICFCat";
             this.cbINICFCat.Size = new System.Drawing.Size(240, 21);
             this.cbINICFCat.TabIndex = 12;
+            this.cbINICFCat.SelectedIndexChanged += new System.EventHandler(this.cbINICFCat_SelectedIndexChanged);
             // 
             // cbCOMPort
             // 
@@ -167,7 +169,15 @@ namespace WindowsFormsApplication1
             _deviceMappingList = deviceMappingList;
 
             // Both catalog boxes are DropDownList, so setting Text only selects an entry that is
-            // already in Items; with empty Items the selection stays blank.
+            // already in Items: the catalogs that exist are put in first.
+            foreach (FCatEntry fcatEntry in fcatEntryListINIC)
+            {
+                this.cbINICFCat.Items.Add(fcatEntry.Alias);
+            }
+            foreach (FCatEntry fcatEntry in fcatEntryListDevice)
+            {
+                this.cbDeviceFCat.Items.Add(fcatEntry.Alias);
+            }
             this.cbINICFCat.Text = _deviceMapping.INICFCat;
             this.cbDeviceFCat.Text = _deviceMapping.DeviceFCat;
 
@@ -218,6 +228,16 @@ namespace WindowsFormsApplication1
         private void fcatEntryListDevicePath_Changed(object sender, FCatEntryEventArgs e)
         {
 
+        }
+
+        private void cbDeviceFCat_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            _deviceMapping.DeviceFCat = (String)cbDeviceFCat.SelectedItem;
+        }
+
+        private void cbINICFCat_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            _deviceMapping.INICFCat = (String)cbINICFCat.SelectedItem;
         }
 
         /// <summary>

@@ -23,6 +23,14 @@ namespace WindowsFormsApplication1
             {
                 components.Dispose();
             }
+            if (disposing && _factEntryListDevice != null)
+            {
+                // A row that is disposed no longer handles the shared lists' events.
+                _factEntryListDevice.AliasChanged -= fcatEntryListDeviceAlias_Changed;
+                _factEntryListDevice.PathChanged -= fcatEntryListDevicePath_Changed;
+                _factEntryListINIC.AliasChanged -= fcatEntryListINICAlias_Changed;
+                _factEntryListINIC.PathChanged -= fcatEntryListINICPath_Changed;
+            }
             base.Dispose(disposing);
         }
 
@@ -191,8 +199,7 @@ namespace WindowsFormsApplication1
             _factEntryListDevice.AliasChanged += fcatEntryListDeviceAlias_Changed;
             _factEntryListDevice.PathChanged += fcatEntryListDevicePath_Changed;
 
-            // Subscribing ties this control's lifetime to both lists, since each list holds a
-            // reference to the handler.
+            // Each list holds a reference to the handler until Dispose unsubscribes it.
             _factEntryListINIC.AliasChanged += fcatEntryListINICAlias_Changed;
             _factEntryListINIC.PathChanged += fcatEntryListINICPath_Changed;
          }
@@ -203,14 +210,22 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Every alias change appends the alias, so renaming the same entry twice adds it twice and
-        /// the previous alias stays in the box.
+        /// A renamed entry's alias replaces its old one in the box; a new entry's alias is appended.
         /// </summary>
-        private void fcatEntryListINICAlias_Changed(object sender, FCatEntryEventArgs e)
+        private void fcatEntryListINICAlias_Changed(object sender, FCatEntryChangedEventArgs e)
         {
             String alias = e.FCatEntry.Alias;
             System.Diagnostics.Debug.Write(alias);
-            this.cbINICFCat.Items.Add(alias);
+            int index = e.OldValue == null ? -1 : this.cbINICFCat.Items.IndexOf(e.OldValue);
+            if (index < 0)
+                this.cbINICFCat.Items.Add(alias);
+            else
+            {
+                this.cbINICFCat.Items[index] = alias;
+                // A selected catalog that is renamed stays chosen under its new alias.
+                if (this.cbINICFCat.SelectedIndex == index)
+                    _deviceMapping.INICFCat = alias;
+            }
         }
 
         private void fcatEntryListINICPath_Changed(object sender, FCatEntryEventArgs e)
@@ -218,11 +233,20 @@ namespace WindowsFormsApplication1
             
         }
 
-        private void fcatEntryListDeviceAlias_Changed(object sender, FCatEntryEventArgs e)
+        private void fcatEntryListDeviceAlias_Changed(object sender, FCatEntryChangedEventArgs e)
         {
             String alias = e.FCatEntry.Alias;
             System.Diagnostics.Debug.Write(alias);
-            this.cbDeviceFCat.Items.Add(alias);
+            int index = e.OldValue == null ? -1 : this.cbDeviceFCat.Items.IndexOf(e.OldValue);
+            if (index < 0)
+                this.cbDeviceFCat.Items.Add(alias);
+            else
+            {
+                this.cbDeviceFCat.Items[index] = alias;
+                // A selected catalog that is renamed stays chosen under its new alias.
+                if (this.cbDeviceFCat.SelectedIndex == index)
+                    _deviceMapping.DeviceFCat = alias;
+            }
         }
 
         private void fcatEntryListDevicePath_Changed(object sender, FCatEntryEventArgs e)

@@ -12,8 +12,8 @@ namespace WindowsFormsApplication1
     /// </summary>
     public class DeviceMappingControl : UserControl
     {
-        private readonly FCatEntryList _factEntryListDevice;
-        private readonly FCatEntryList _factEntryListINIC;
+        private readonly FCatEntryList _fcatEntryListDevice;
+        private readonly FCatEntryList _fcatEntryListINIC;
         private DeviceMapping _deviceMapping;
         private DeviceMappingList _deviceMappingList;
 
@@ -23,13 +23,13 @@ namespace WindowsFormsApplication1
             {
                 components.Dispose();
             }
-            if (disposing && _factEntryListDevice != null)
+            if (disposing && _fcatEntryListDevice != null)
             {
                 // A row that is disposed no longer handles the shared lists' events.
-                _factEntryListDevice.AliasChanged -= fcatEntryListDeviceAlias_Changed;
-                _factEntryListDevice.PathChanged -= fcatEntryListDevicePath_Changed;
-                _factEntryListINIC.AliasChanged -= fcatEntryListINICAlias_Changed;
-                _factEntryListINIC.PathChanged -= fcatEntryListINICPath_Changed;
+                _fcatEntryListDevice.AliasChanged -= fcatEntryListDeviceAlias_Changed;
+                _fcatEntryListDevice.PathChanged -= fcatEntryListDevicePath_Changed;
+                _fcatEntryListINIC.AliasChanged -= fcatEntryListINICAlias_Changed;
+                _fcatEntryListINIC.PathChanged -= fcatEntryListINICPath_Changed;
             }
             base.Dispose(disposing);
         }
@@ -191,17 +191,17 @@ namespace WindowsFormsApplication1
 
             
             // set device index
-            this._factEntryListDevice = fcatEntryListDevice;
+            this._fcatEntryListDevice = fcatEntryListDevice;
             // The lists must be non-null; the event subscriptions below dereference them.
-            this._factEntryListINIC = fcatEntryListINIC;
+            this._fcatEntryListINIC = fcatEntryListINIC;
 
             // register FCatEntry changed events
-            _factEntryListDevice.AliasChanged += fcatEntryListDeviceAlias_Changed;
-            _factEntryListDevice.PathChanged += fcatEntryListDevicePath_Changed;
+            _fcatEntryListDevice.AliasChanged += fcatEntryListDeviceAlias_Changed;
+            _fcatEntryListDevice.PathChanged += fcatEntryListDevicePath_Changed;
 
             // Each list holds a reference to the handler until Dispose unsubscribes it.
-            _factEntryListINIC.AliasChanged += fcatEntryListINICAlias_Changed;
-            _factEntryListINIC.PathChanged += fcatEntryListINICPath_Changed;
+            _fcatEntryListINIC.AliasChanged += fcatEntryListINICAlias_Changed;
+            _fcatEntryListINIC.PathChanged += fcatEntryListINICPath_Changed;
          }
   
         ~DeviceMappingControl()

@@ -41,12 +41,12 @@ namespace WindowsFormsApplication1
 
 
 
-        public void ConnectionSring()
+        public void ConnectionString()
         {
 
         }
 
-        public FCatEntry FCatEnry
+        public FCatEntry FCatEntry
         {
             get { return _fcatEntry; }
             set { _fcatEntry = value; }
